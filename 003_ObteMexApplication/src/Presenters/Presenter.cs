@@ -2,7 +2,6 @@ using System;
 using ObteMex.GUI;
 using ObteMex.Model;
 using ObteMex.Framework;
-using ObteMex.Framework.Helpers;
 
 namespace ObteMex.Application.Presenters
 {

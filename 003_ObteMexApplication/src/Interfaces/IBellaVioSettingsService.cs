@@ -1,0 +1,8 @@
+using ObteMex.Framework;
+
+namespace ObteMex.Application.Interfaces
+{
+    public interface IBellaVioSettingsService : IService
+    {
+    }
+}

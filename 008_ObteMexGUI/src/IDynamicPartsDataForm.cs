@@ -1,0 +1,8 @@
+namespace ObteMex.GUI
+{
+    public interface IDynamicPartsDataForm
+    {
+        void Close();
+        void ShowDialog(string title);
+    }
+}

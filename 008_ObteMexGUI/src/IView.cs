@@ -1,0 +1,7 @@
+namespace ObteMex.GUI
+{
+    public interface IView
+    {
+        void UpdatePathToSampleExportFolder(string pathToSampleExportFolder);
+    }
+}
