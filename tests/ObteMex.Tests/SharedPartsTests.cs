@@ -118,7 +118,7 @@ namespace ObteMex.Tests
 
             ServiceProvider.ReleaseActionServices();
             Assert.Same(global, ServiceProvider.GetService<ILocalizationManager>());
-            Assert.Null(ServiceProvider.GetService<IConfigManager>());
+            Assert.Null(ServiceProvider.GetService<SharedPartsTests>());
         }
 
         [Fact]

@@ -49,7 +49,7 @@ namespace ObteMex.Application.Services
                 IEplanWebService channel = UtilityWCF.GetEplanChannel(url, out userIdToken);
                 _notifier.LogInfo(string.Format(StringDefinitions.MasterPartsDbUpdateStep1, parts.Count));
                 EplanPartsManagementRequest request = new EplanPartsManagementRequest(userIdToken, parts.ToArray());
-                response = await channel.RefreshPartsManagementAsync(request);
+                response = await Task.Run(() => channel.RefreshPartsManagement(request));
             }
             catch (System.Exception ex)
             {
