@@ -1,5 +1,4 @@
 using Eplan.EplApi.ApplicationFramework;
-using Eplan.EplApi.DataModel.Graphics;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -11,7 +11,6 @@ using Eplan.EplApi.HEServices;
 using Language = Eplan.EplApi.Base.ISOCode.Language;
 using System.Globalization;
 using System.IO;
-using Eplan.EplApi.DataModel.Graphics;
 using Eplan.EplApi.MasterData;
 using ObteMex.Localization;
 using ObteMex.Model;
