@@ -78,6 +78,7 @@ namespace ObteMex.Application
                     var allPartsToSend = _addin.GetAllPartNumbers();
                     Cursor.Current = Cursors.Default;
                     var showErrorOnce = true;
+                    var updateQueued = false;
                     int index = 0;
                     int sizeAllParts = allPartsToSend.Count;
                     var partsToSend = new List<string>();
@@ -95,7 +96,7 @@ namespace ObteMex.Application
                                     _addin.UpdateMangerAddData(respone.TuItems, startingFreePropertyIndex);
                                     _view.ShowProgress();
                                     _view.SetMaxProgresSteps(sizeAllParts);
-                                    _addin.CallUpdateActions();
+                                    updateQueued = true;
                                 }
                             }
                             catch (Exception ex)
@@ -113,6 +114,12 @@ namespace ObteMex.Application
                                 partsToSend.Clear();
                             }
                         }
+                    }
+                    // The update actions start once every chunk is queued: they end the update, and
+                    // close the progress, as soon as they find the queue empty.
+                    if (updateQueued)
+                    {
+                        _addin.CallUpdateActions();
                     }
                 }
                 catch (Exception e)

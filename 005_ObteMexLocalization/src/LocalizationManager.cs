@@ -17,7 +17,9 @@ namespace ObteMex.Localization
         public string CurrentUserDisplayLanguage { get; private set; }
 
         private string _pathToTranslationFile;
-        private Dictionary<string, string> _translations = new Dictionary<string, string>();
+        // Shared by every instance, like the configuration, because Startup.Init registers a new
+        // manager on each action while the translations are loaded once when the add-in starts.
+        private static Dictionary<string, string> _translations = new Dictionary<string, string>();
 
         public LocalizationManager(string pathToTranslationsFile)
         {

@@ -1,6 +1,8 @@
 namespace Eplan.EplAddin.ObteMex.Ribbon
 {
     using Eplan.EplApi.ApplicationFramework;
+    using global::ObteMex.Application.Interfaces;
+    using global::ObteMex.Framework;
 
     public class MainStartHandler
     {
@@ -21,6 +23,7 @@ namespace Eplan.EplAddin.ObteMex.Ribbon
         public void mainStartEventHandler_EplanEvent(IEventParameter iEventParameter)
         {
             RibbonManager.CreateRibbon();
+            ServiceProvider.GetService<IBellaVioCheckPartsUpdateIsRequirementService>().CheckPartUpdateIsRequirement();
         }
     }
 }
