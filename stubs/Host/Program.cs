@@ -10,7 +10,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Eplan.EplApi.ApplicationFramework;
-using Eplan.EplApi.Gui;
 using Eplan.EplApi.StandIn;
 
 namespace EplanHost
@@ -35,29 +34,12 @@ namespace EplanHost
                 return 2;
             }
 
-            var addinPath = Path.GetFullPath(options["--addin"]);
-            var addinName = Path.GetFileNameWithoutExtension(addinPath).Split('.').Last();
-            Host.Version = options["--version"];
-            Host.PartsDatabaseFile = Path.GetFullPath(options["--parts"]);
-            Host.ProjectFile = Path.GetFullPath(options["--project"]);
-            Host.Settings["USER.SYSTEM.GUI.LANGUAGE"] = new List<string> { options["--language"] };
-            Host.Settings["USER.SYSTEM.PATH.ADDONS"] = Directory.GetFiles(Path.GetDirectoryName(addinPath), addinName + ".xml").ToList();
-            Host.Settings["STATION.AF.ApiModules." + addinName] = new List<string> { addinPath };
-
             Application.EnableVisualStyles();
             // As EPLAN does, an exception an add-in lets escape from its dialogs is reported, not fatal.
             Application.ThreadException += (s, e) => MainWindow.Report(e.Exception);
             var window = new MainWindow();
             RemoteServer.Start();
-
-            var assembly = Assembly.LoadFrom(addinPath);
-            var addInType = assembly.GetTypes().Single(t => typeof(IEplAddIn).IsAssignableFrom(t) && !t.IsAbstract);
-            var addIn = (IEplAddIn)Activator.CreateInstance(addInType);
-            var loadOnStart = false;
-            addIn.OnRegister(ref loadOnStart);
-            Host.RegisterActions(assembly);
-            addIn.OnInit();
-            addIn.OnInitGui();
+            var addIn = Load(options["--addin"], options["--parts"], options["--project"], options["--language"], options["--version"]);
 
             window.Shown += (s, e) => Host.FireEvent("Eplan.EplApi.OnMainStart");
             window.FormClosing += (s, e) =>
@@ -67,6 +49,32 @@ namespace EplanHost
             };
             Application.Run(window);
             return 0;
+        }
+
+        /// <summary>
+        /// Fills EPLAN's settings, loads the add-in assembly, creates its IEplAddIn, calls OnRegister,
+        /// registers its actions, then calls OnInit and OnInitGui.
+        /// </summary>
+        public static IEplAddIn Load(string addinFile, string partsFile, string projectFile, string language, string version)
+        {
+            var addinPath = Path.GetFullPath(addinFile);
+            var addinName = Path.GetFileNameWithoutExtension(addinPath).Split('.').Last();
+            Host.Version = version;
+            Host.PartsDatabaseFile = Path.GetFullPath(partsFile);
+            Host.ProjectFile = Path.GetFullPath(projectFile);
+            Host.Settings["USER.SYSTEM.GUI.LANGUAGE"] = new List<string> { language };
+            Host.Settings["USER.SYSTEM.PATH.ADDONS"] = Directory.GetFiles(Path.GetDirectoryName(addinPath), addinName + ".xml").ToList();
+            Host.Settings["STATION.AF.ApiModules." + addinName] = new List<string> { addinPath };
+
+            var assembly = Assembly.LoadFrom(addinPath);
+            var addInType = assembly.GetTypes().Single(t => typeof(IEplAddIn).IsAssignableFrom(t) && !t.IsAbstract);
+            var addIn = (IEplAddIn)Activator.CreateInstance(addInType);
+            var loadOnStart = false;
+            addIn.OnRegister(ref loadOnStart);
+            Host.RegisterActions(assembly);
+            addIn.OnInit();
+            addIn.OnInitGui();
+            return addIn;
         }
     }
 
