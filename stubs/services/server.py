@@ -8,7 +8,8 @@ Serves on https://localhost:PORT (option --port or OBTEMEX_SERVICES_PORT, defaul
                                         GetStockAndPriceForItems, GetStockAndPrice
 Answers come from catalogue.json (accounts, catalogue, date of the last update). Unknown
 credentials get a SOAP fault "Anonymous access denied". The certificate for DNS:localhost is made
-with openssl where missing and handed to Mono with `cert-sync --user`.
+with openssl where missing (one per user, in ~/.local/share/obtemex-services) and handed to Mono
+with `cert-sync --user`.
 """
 import argparse
 import json
@@ -191,13 +192,22 @@ class Server(ThreadingHTTPServer):
 
 
 def certificate():
-    folder = os.path.join(HERE, "cert")
+    """The certificate for DNS:localhost, one per user so that every checkout's server shares it,
+    made where missing and put into Mono's trust store."""
+    folder = os.path.join(os.environ.get("XDG_DATA_HOME") or os.path.expanduser("~/.local/share"), "obtemex-services")
     cert, key = os.path.join(folder, "cert.pem"), os.path.join(folder, "key.pem")
     if not os.path.exists(cert):
         os.makedirs(folder, exist_ok=True)
         subprocess.run(["openssl", "req", "-x509", "-newkey", "rsa:2048", "-nodes", "-subj", "/CN=localhost",
-                        "-addext", "subjectAltName=DNS:localhost", "-keyout", key, "-out", cert, "-days", "365"],
+                        "-addext", "subjectAltName=DNS:localhost", "-keyout", key, "-out", cert, "-days", "3650"],
                        check=True, capture_output=True)
+    # cert-sync names a trusted certificate by its subject hash and, where one of that name is
+    # there already, drops it after adding the new one; so that file is removed first.
+    subject_hash = subprocess.run(["openssl", "x509", "-hash", "-noout", "-in", cert],
+                                  check=True, capture_output=True, text=True).stdout.strip()
+    trusted = os.path.expanduser("~/.config/.mono/new-certs/Trust/%s.0" % subject_hash)
+    if os.path.exists(trusted):
+        os.remove(trusted)
     subprocess.run(["cert-sync", "--quiet", "--user", cert], check=True, capture_output=True)
     return cert, key
 
