@@ -9,6 +9,7 @@ using Eplan.EplAddin.ObteMex;
 using Eplan.EplApi.StandIn;
 using ObteMex.Configuration;
 using ObteMex.Framework;
+using ObteMex.GUI.Forms;
 using Xunit;
 
 namespace ObteMex.Tests
@@ -54,8 +55,10 @@ namespace ObteMex.Tests
         {
             LoadAddin("<parts><part partNr=\"NOT.INCATALOGUE\" /><part partNr=\"PXC.1234\" /><part partNr=\"SIE.5678\" />" +
                       "<part partNr=\"RIT.1000\" /><part partNr=\"ABB.2200\" /></parts>");
+            // Continuations and remote actions run on this thread, as on EPLAN's UI thread.
             var previousContext = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            var uiThread = new QueueSynchronizationContext();
+            SynchronizationContext.SetSynchronizationContext(uiThread);
             try
             {
                 RemoteServer.Start();
@@ -65,15 +68,23 @@ namespace ObteMex.Tests
                 UpdatePartsManager.Instance.PartUpdated += partUpdated;
 
                 Assert.True(Host.ExecuteAction("ObteMexUpdateDbAction"));
+                // Subscribed after the presenter, so it sees the progress window as the presenter left it.
+                var statuses = new System.Collections.Generic.List<string>();
+                EventHandler progressShown = (s, e) => statuses.Add(System.Windows.Forms.Application.OpenForms.OfType<StaticUpdateForm>().Single().Status.Text);
+                UpdatePartsManager.Instance.PartUpdated += progressShown;
                 var watch = Stopwatch.StartNew();
                 while (!TestInstall.Log().Contains("Update part was finished") && watch.Elapsed < TimeSpan.FromSeconds(60))
                 {
+                    uiThread.RunPending();
                     System.Windows.Forms.Application.DoEvents();
                     Thread.Sleep(10);
                 }
                 UpdatePartsManager.Instance.PartUpdated -= partUpdated;
+                UpdatePartsManager.Instance.PartUpdated -= progressShown;
 
                 Assert.Contains(notifier.Shown, s => s.StartsWith("QUESTION You are going to update"));
+                Assert.Equal(new[] { "PXC.1234", "SIE.5678", "RIT.1000", "ABB.2200" }.Select(p => "Updating part: " + p + " "), statuses);
+                Assert.Empty(System.Windows.Forms.Application.OpenForms.OfType<StaticUpdateForm>());
                 // The manager's count goes on from earlier runs in this process: one run of three, one of one.
                 Assert.Equal(new[] { 3, 3, 3, 4 }, updatedCounts.Select(c => c - updatedCounts[0] + 3));
                 Assert.Contains($"INFO  - Update part was finished, {updatedCounts.Last()} part updated.", TestInstall.Log());
@@ -89,6 +100,28 @@ namespace ObteMex.Tests
             finally
             {
                 SynchronizationContext.SetSynchronizationContext(previousContext);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Runs what is posted to it on the thread that calls RunPending.
+    /// </summary>
+    public class QueueSynchronizationContext : SynchronizationContext
+    {
+        private readonly System.Collections.Concurrent.ConcurrentQueue<Action> _posted = new System.Collections.Concurrent.ConcurrentQueue<Action>();
+
+        public override void Post(SendOrPostCallback callback, object state)
+        {
+            _posted.Enqueue(() => callback(state));
+        }
+
+        public void RunPending()
+        {
+            Action action;
+            while (_posted.TryDequeue(out action))
+            {
+                action();
             }
         }
     }
