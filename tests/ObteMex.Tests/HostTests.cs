@@ -55,10 +55,12 @@ namespace ObteMex.Tests
         {
             LoadAddin("<parts><part partNr=\"NOT.INCATALOGUE\" /><part partNr=\"PXC.1234\" /><part partNr=\"SIE.5678\" />" +
                       "<part partNr=\"RIT.1000\" /><part partNr=\"ABB.2200\" /></parts>");
-            // Continuations and remote actions run on this thread, as on EPLAN's UI thread.
+            // Continuations and remote actions run on this thread, as on EPLAN's UI thread; the forms
+            // must not put WinForms' context, which may belong to another test's thread, in its place.
             var previousContext = SynchronizationContext.Current;
             var uiThread = new QueueSynchronizationContext();
             SynchronizationContext.SetSynchronizationContext(uiThread);
+            WindowsFormsSynchronizationContext.AutoInstall = false;
             try
             {
                 RemoteServer.Start();
@@ -99,6 +101,7 @@ namespace ObteMex.Tests
             }
             finally
             {
+                WindowsFormsSynchronizationContext.AutoInstall = true;
                 SynchronizationContext.SetSynchronizationContext(previousContext);
             }
         }
