@@ -179,7 +179,7 @@ namespace Eplan.EplApi.Base
         Error,
     }
 
-    /// <summary>FixMessage records the message in the host's message list and on standard error.</summary>
+    /// <summary>FixMessage writes the message to standard error, where the host's messages go.</summary>
     public class BaseException : Exception
     {
         private readonly MessageLevel _level;
@@ -191,9 +191,7 @@ namespace Eplan.EplApi.Base
 
         public void FixMessage()
         {
-            var text = _level + ": " + Message;
-            Host.Messages.Add(text);
-            Console.Error.WriteLine("EPLAN " + text);
+            Console.Error.WriteLine("EPLAN " + _level + ": " + Message);
         }
     }
 

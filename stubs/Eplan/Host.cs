@@ -33,9 +33,6 @@ namespace Eplan.EplApi.StandIn
         /// <summary>Registered actions by the name their OnRegister gives.</summary>
         public static readonly Dictionary<string, IEplAction> Actions = new Dictionary<string, IEplAction>();
 
-        /// <summary>Messages the add-in fixed through BaseException.</summary>
-        public static readonly List<string> Messages = new List<string>();
-
         internal static readonly List<ApplicationFramework.EventHandler> EventHandlers = new List<ApplicationFramework.EventHandler>();
 
         private static SynchronizationContext _uiContext;
