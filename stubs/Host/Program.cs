@@ -35,6 +35,7 @@ namespace EplanHost
             }
 
             Application.EnableVisualStyles();
+            UiSynchronizationContext.Install();
             // As EPLAN does, an exception an add-in lets escape from its dialogs is reported, not fatal.
             Application.ThreadException += (s, e) => MainWindow.Report(e.Exception);
             var window = new MainWindow();

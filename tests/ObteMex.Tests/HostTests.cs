@@ -21,6 +21,8 @@ namespace ObteMex.Tests
     {
         private static void LoadAddin(string partsXml)
         {
+            // Web service calls, continuations and remote actions run on this thread as on the host's UI thread.
+            UiSynchronizationContext.Install();
             TestInstall.Start();
             var folder = TestFolder.Create();
             File.WriteAllText(Path.Combine(folder, "parts.xml"), partsXml);
@@ -55,77 +57,40 @@ namespace ObteMex.Tests
         {
             LoadAddin("<parts><part partNr=\"NOT.INCATALOGUE\" /><part partNr=\"PXC.1234\" /><part partNr=\"SIE.5678\" />" +
                       "<part partNr=\"RIT.1000\" /><part partNr=\"ABB.2200\" /></parts>");
-            // Continuations and remote actions run on this thread, as on EPLAN's UI thread; the forms
-            // must not put WinForms' context, which may belong to another test's thread, in its place.
-            var previousContext = SynchronizationContext.Current;
-            var uiThread = new QueueSynchronizationContext();
-            SynchronizationContext.SetSynchronizationContext(uiThread);
-            WindowsFormsSynchronizationContext.AutoInstall = false;
-            try
+            RemoteServer.Start();
+            var notifier = RecordingNotifier.Register();
+            var updatedCounts = new System.Collections.Generic.List<int>();
+            EventHandler partUpdated = (s, e) => updatedCounts.Add(((ObteMex.Model.PartUpdatedArgs)e).NumberUpdatedParts);
+            UpdatePartsManager.Instance.PartUpdated += partUpdated;
+
+            Assert.True(Host.ExecuteAction("ObteMexUpdateDbAction"));
+            // Subscribed after the presenter, so it sees the progress window as the presenter left it.
+            var statuses = new System.Collections.Generic.List<string>();
+            EventHandler progressShown = (s, e) => statuses.Add(System.Windows.Forms.Application.OpenForms.OfType<StaticUpdateForm>().Single().Status.Text);
+            UpdatePartsManager.Instance.PartUpdated += progressShown;
+            var watch = Stopwatch.StartNew();
+            while (!TestInstall.Log().Contains("Update part was finished") && watch.Elapsed < TimeSpan.FromSeconds(60))
             {
-                RemoteServer.Start();
-                var notifier = RecordingNotifier.Register();
-                var updatedCounts = new System.Collections.Generic.List<int>();
-                EventHandler partUpdated = (s, e) => updatedCounts.Add(((ObteMex.Model.PartUpdatedArgs)e).NumberUpdatedParts);
-                UpdatePartsManager.Instance.PartUpdated += partUpdated;
-
-                Assert.True(Host.ExecuteAction("ObteMexUpdateDbAction"));
-                // Subscribed after the presenter, so it sees the progress window as the presenter left it.
-                var statuses = new System.Collections.Generic.List<string>();
-                EventHandler progressShown = (s, e) => statuses.Add(System.Windows.Forms.Application.OpenForms.OfType<StaticUpdateForm>().Single().Status.Text);
-                UpdatePartsManager.Instance.PartUpdated += progressShown;
-                var watch = Stopwatch.StartNew();
-                while (!TestInstall.Log().Contains("Update part was finished") && watch.Elapsed < TimeSpan.FromSeconds(60))
-                {
-                    uiThread.RunPending();
-                    System.Windows.Forms.Application.DoEvents();
-                    Thread.Sleep(10);
-                }
-                UpdatePartsManager.Instance.PartUpdated -= partUpdated;
-                UpdatePartsManager.Instance.PartUpdated -= progressShown;
-
-                Assert.Contains(notifier.Shown, s => s.StartsWith("QUESTION You are going to update"));
-                Assert.Equal(new[] { "PXC.1234", "SIE.5678", "RIT.1000", "ABB.2200" }.Select(p => "Updating part: " + p + " "), statuses);
-                Assert.Empty(System.Windows.Forms.Application.OpenForms.OfType<StaticUpdateForm>());
-                // The manager's count goes on from earlier runs in this process: one run of three, one of one.
-                Assert.Equal(new[] { 3, 3, 3, 4 }, updatedCounts.Select(c => c - updatedCounts[0] + 3));
-                Assert.Contains($"INFO  - Update part was finished, {updatedCounts.Last()} part updated.", TestInstall.Log());
-                Assert.NotEqual(default(DateTime), ServiceProvider.GetService<IConfigManager>().ReadLocalConfig().DateOfLastUpdate);
-
-                var parts = XDocument.Load(Host.PartsDatabaseFile).Root.Elements("part").ToList();
-                Assert.Empty(parts[0].Elements("free"));
-                Assert.Equal(new[] { "nl_NL@1002;", "nl_NL@Circuit breaker C16;", "nl_NL@4001869197412;", "nl_NL@Stock;", "nl_NL@;" },
-                    parts[2].Elements("free").Select(f => f.Value));
-                Assert.Equal("1", (string)parts[2].Elements("free").First().Attribute("index"));
-                Assert.Equal("nl_NL@1005;", parts[4].Elements("free").First().Value);
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(10);
             }
-            finally
-            {
-                WindowsFormsSynchronizationContext.AutoInstall = true;
-                SynchronizationContext.SetSynchronizationContext(previousContext);
-            }
-        }
-    }
+            UpdatePartsManager.Instance.PartUpdated -= partUpdated;
+            UpdatePartsManager.Instance.PartUpdated -= progressShown;
 
-    /// <summary>
-    /// Runs what is posted to it on the thread that calls RunPending.
-    /// </summary>
-    public class QueueSynchronizationContext : SynchronizationContext
-    {
-        private readonly System.Collections.Concurrent.ConcurrentQueue<Action> _posted = new System.Collections.Concurrent.ConcurrentQueue<Action>();
+            Assert.Contains(notifier.Shown, s => s.StartsWith("QUESTION You are going to update"));
+            Assert.Equal(new[] { "PXC.1234", "SIE.5678", "RIT.1000", "ABB.2200" }.Select(p => "Updating part: " + p + " "), statuses);
+            Assert.Empty(System.Windows.Forms.Application.OpenForms.OfType<StaticUpdateForm>());
+            // The manager's count goes on from earlier runs in this process: one run of three, one of one.
+            Assert.Equal(new[] { 3, 3, 3, 4 }, updatedCounts.Select(c => c - updatedCounts[0] + 3));
+            Assert.Contains($"INFO  - Update part was finished, {updatedCounts.Last()} part updated.", TestInstall.Log());
+            Assert.NotEqual(default(DateTime), ServiceProvider.GetService<IConfigManager>().ReadLocalConfig().DateOfLastUpdate);
 
-        public override void Post(SendOrPostCallback callback, object state)
-        {
-            _posted.Enqueue(() => callback(state));
-        }
-
-        public void RunPending()
-        {
-            Action action;
-            while (_posted.TryDequeue(out action))
-            {
-                action();
-            }
+            var parts = XDocument.Load(Host.PartsDatabaseFile).Root.Elements("part").ToList();
+            Assert.Empty(parts[0].Elements("free"));
+            Assert.Equal(new[] { "nl_NL@1002;", "nl_NL@Circuit breaker C16;", "nl_NL@4001869197412;", "nl_NL@Stock;", "nl_NL@;" },
+                parts[2].Elements("free").Select(f => f.Value));
+            Assert.Equal("1", (string)parts[2].Elements("free").First().Attribute("index"));
+            Assert.Equal("nl_NL@1005;", parts[4].Elements("free").First().Value);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
+using Eplan.EplApi.StandIn;
 using ObteMex.Application.Presenters;
 using ObteMex.Configuration;
 using ObteMex.Framework;
@@ -44,6 +45,8 @@ namespace ObteMex.Tests
         [Fact]
         public void LoginSuccessStoresCredentialsAndClosesDialog()
         {
+            // The login calls the web service from this thread, as from the host's UI thread.
+            UiSynchronizationContext.Install();
             TestInstall.Start("", "", "");
             var notifier = RecordingNotifier.Register();
             var form = new LoginForm();
@@ -68,6 +71,7 @@ namespace ObteMex.Tests
         [Fact]
         public void LoginFailureOrEmptyFieldKeepsDialogOpen()
         {
+            UiSynchronizationContext.Install();
             TestInstall.Start();
             var notifier = RecordingNotifier.Register();
             var form = new LoginForm();
