@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Windows.Forms;
 using System.Threading;
 using Eplan.EplApi.ApplicationFramework;
 using Eplan.EplApi.Gui;
@@ -81,7 +80,7 @@ namespace Eplan.EplApi.StandIn
         /// <summary>Actions queued through the remote server run on the thread that calls this, e.g. the UI thread.</summary>
         public static void RunQueuedActionsOnCurrentThread()
         {
-            _uiContext = SynchronizationContext.Current ?? new WindowsFormsSynchronizationContext();
+            _uiContext = SynchronizationContext.Current;
         }
 
         internal static void Queue(string actionName)

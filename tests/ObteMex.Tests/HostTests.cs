@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using System.Windows.Forms;
 using System.Xml.Linq;
 using Eplan.EplAddin.ObteMex;
 using Eplan.EplApi.StandIn;
