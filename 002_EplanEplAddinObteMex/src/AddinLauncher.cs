@@ -103,8 +103,8 @@ namespace Eplan.EplAddin.ObteMex
 
 
         /// <summary>
-        /// Subscribes to the shared manager's events. Each call adds another subscription, so
-        /// calling it twice raises the events twice.
+        /// Subscribes to the shared manager's events until the update run closes its progress.
+        /// Each call adds another subscription, so calling it twice raises the events twice.
         /// </summary>
         public void PinUpdatePartEvent()
         {
@@ -122,6 +122,9 @@ namespace Eplan.EplAddin.ObteMex
 
         private void Instance_CloseProgress(object sender, EventArgs e)
         {
+            // The run is over: the shared manager no longer holds this launcher and its presenter.
+            UpdatePartsManager.Instance.PartUpdated -= Instance_PartUpdated;
+            UpdatePartsManager.Instance.CloseProgress -= Instance_CloseProgress;
             if (CloseProgress != null)
                 CloseProgress(sender, e);
         }

@@ -84,6 +84,11 @@ namespace ObteMex.Application
                     var partsToSend = new List<string>();
                     foreach (string partNumber in allPartsToSend)
                     {
+                        // A stop ends the download: no further package is requested.
+                        if (_actionStopped)
+                        {
+                            break;
+                        }
                         partsToSend.Add(partNumber);
                         index++;
                         if (index % packageSize == 0 || index == sizeAllParts)

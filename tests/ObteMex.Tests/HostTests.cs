@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Xml.Linq;
 using Eplan.EplAddin.ObteMex;
@@ -51,6 +52,23 @@ namespace ObteMex.Tests
             Assert.Empty(Host.Tabs);
         }
 
+        private static void PumpUntil(Func<bool> done)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!done() && watch.Elapsed < TimeSpan.FromSeconds(60))
+            {
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        private static int ManagerHandlers()
+        {
+            var handlers = (Delegate)typeof(UpdatePartsManager).GetField("PartUpdated", BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetValue(UpdatePartsManager.Instance);
+            return handlers?.GetInvocationList().Length ?? 0;
+        }
+
         [Fact]
         public void StaticUpdateWritesPartsThreePerRunAndSavesDateOfLastUpdate()
         {
@@ -58,6 +76,7 @@ namespace ObteMex.Tests
                       "<part partNr=\"RIT.1000\" /><part partNr=\"ABB.2200\" /></parts>");
             RemoteServer.Start();
             var notifier = RecordingNotifier.Register();
+            var handlersBefore = ManagerHandlers();
             var updatedCounts = new System.Collections.Generic.List<int>();
             EventHandler partUpdated = (s, e) => updatedCounts.Add(((ObteMex.Model.PartUpdatedArgs)e).NumberUpdatedParts);
             UpdatePartsManager.Instance.PartUpdated += partUpdated;
@@ -67,22 +86,19 @@ namespace ObteMex.Tests
             var statuses = new System.Collections.Generic.List<string>();
             EventHandler progressShown = (s, e) => statuses.Add(System.Windows.Forms.Application.OpenForms.OfType<StaticUpdateForm>().Single().Status.Text);
             UpdatePartsManager.Instance.PartUpdated += progressShown;
-            var watch = Stopwatch.StartNew();
-            while (!TestInstall.Log().Contains("Update part was finished") && watch.Elapsed < TimeSpan.FromSeconds(60))
-            {
-                System.Windows.Forms.Application.DoEvents();
-                Thread.Sleep(10);
-            }
+            PumpUntil(() => TestInstall.Log().Contains("Update part was finished"));
             UpdatePartsManager.Instance.PartUpdated -= partUpdated;
             UpdatePartsManager.Instance.PartUpdated -= progressShown;
 
             Assert.Contains(notifier.Shown, s => s.StartsWith("QUESTION You are going to update"));
             Assert.Equal(new[] { "PXC.1234", "SIE.5678", "RIT.1000", "ABB.2200" }.Select(p => "Updating part: " + p + " "), statuses);
             Assert.Empty(System.Windows.Forms.Application.OpenForms.OfType<StaticUpdateForm>());
+            // The finished run's presenter no longer listens to the shared manager.
+            Assert.Equal(handlersBefore, ManagerHandlers());
             // The manager's count goes on from earlier runs in this process: one run of three, one of one.
             Assert.Equal(new[] { 3, 3, 3, 4 }, updatedCounts.Select(c => c - updatedCounts[0] + 3));
             Assert.Contains($"INFO  - Update part was finished, {updatedCounts.Last()} part updated.", TestInstall.Log());
-            Assert.NotEqual(default(DateTime), ServiceProvider.GetService<IConfigManager>().ReadLocalConfig().DateOfLastUpdate);
+            Assert.True(ServiceProvider.GetService<IConfigManager>().ReadLocalConfig().DateOfLastUpdate > DateTime.Today);
 
             var parts = XDocument.Load(Host.PartsDatabaseFile).Root.Elements("part").ToList();
             Assert.Empty(parts[0].Elements("free"));
@@ -90,6 +106,23 @@ namespace ObteMex.Tests
                 parts[2].Elements("free").Select(f => f.Value));
             Assert.Equal("1", (string)parts[2].Elements("free").First().Attribute("index"));
             Assert.Equal("nl_NL@1005;", parts[4].Elements("free").First().Value);
+
+            // Stop while the second of three packages is requested: no third package is requested.
+            // The first run's start registered the add-in's notifier again.
+            notifier = RecordingNotifier.Register();
+            var packages = 0;
+            notifier.InfoLogged = message =>
+            {
+                if (message.StartsWith("All part numbers") && ++packages == 2)
+                {
+                    System.Windows.Forms.Application.OpenForms.OfType<StaticUpdateForm>().Single().CancelButtonControl.PerformClick();
+                }
+            };
+            Assert.True(Host.ExecuteAction("ObteMexUpdateDbAction"));
+            PumpUntil(() => packages > 1 && !System.Windows.Forms.Application.OpenForms.OfType<StaticUpdateForm>().Any());
+            Assert.Equal(2, packages);
+            Assert.Contains("WARN Update parts was cancelled", notifier.Logged);
+            Assert.Equal(handlersBefore, ManagerHandlers());
         }
     }
 }

@@ -15,6 +15,7 @@ namespace ObteMex.Tests
         public readonly List<string> Shown = new List<string>();
         public readonly List<string> Logged = new List<string>();
         public DialogResult Answer = DialogResult.OK;
+        public Action<string> InfoLogged = message => { };
 
         public static RecordingNotifier Register()
         {
@@ -37,7 +38,7 @@ namespace ObteMex.Tests
         public DialogResult ShowOkCancel(string message, string caption, DialogResult defaultResult) { Shown.Add("QUESTION " + message); return Answer; }
         public DialogResult ShowYesNo(string message, string caption, DialogResult defaultResult) { Shown.Add("QUESTION " + message); return Answer; }
 
-        public void LogInfo(string message) { Logged.Add("INFO " + message); }
+        public void LogInfo(string message) { Logged.Add("INFO " + message); InfoLogged(message); }
         public void LogWarning(string message) { Logged.Add("WARN " + message); }
         public void LogError(string message, Exception e) { Logged.Add("ERROR " + message); }
         public void LogError(string message) { Logged.Add("ERROR " + message); }

@@ -100,15 +100,18 @@ namespace ObteMex.Tests
         }
 
         [Fact]
-        public void PartsUpdateIsDueOnlyWhenCatalogueIsNewerThanTodayPlusInterval()
+        public void PartsUpdateIsDueWhenCatalogueIsNewerThanLastUpdatePlusInterval()
         {
             TestInstall.Start();
             var config = ServiceProvider.GetService<IConfigManager>().LocalConfig;
             var check = ServiceProvider.GetService<IBellaVioCheckPartsUpdateIsRequirementService>();
 
             config.UpdateIntervalInDays = 7;
+            config.DateOfLastUpdate = default(DateTime);
+            Assert.True(check.CheckPartUpdateIsRequirement());
+            config.DateOfLastUpdate = new DateTime(2024, 5, 12);
             Assert.False(check.CheckPartUpdateIsRequirement());
-            config.UpdateIntervalInDays = -(int)(DateTime.Today - new DateTime(2024, 5, 17)).TotalDays - 1;
+            config.DateOfLastUpdate = new DateTime(2024, 5, 1);
             Assert.True(check.CheckPartUpdateIsRequirement());
         }
     }

@@ -34,6 +34,8 @@ namespace ObteMex.Tests
             localDoc.Root.Element("CustomerNumber").Value = customerNumber;
             localDoc.Root.Element("User").Value = user;
             localDoc.Root.Element("Password").Value = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(password));
+            // Updated today, so no start shows the update-due box, which a test cannot answer.
+            localDoc.Root.Element("DateOfLastUpdate").Value = DateTime.Today.ToString("s");
             localDoc.Save(local);
             File.Copy(TestFolder.Shipped("005_ObteMexLocalization/Resources/translations.xml"),
                 CheckConfigurationFolder.GetPathToTranslationsFile());

@@ -96,12 +96,13 @@ namespace ObteMex.Application.ServiceAccess
             httpBind.Name = "WebWorkerStockAndPrice";
             httpBind.Security.Mode = BasicHttpSecurityMode.Transport;
 
-            // Only CloseTimeout is raised here, so send and receive keep their defaults even for a
-            // long timeout. The received message size also stays at the default 65536 bytes, which
-            // limits multi-item replies.
+            // A timeout above 60 seconds sets the close, send and receive timeouts. The received
+            // message size stays at the default 65536 bytes, which limits multi-item replies.
             if ( timeout > 60 )
             {
                 httpBind.CloseTimeout = new TimeSpan( 0, 0, 0, timeout );
+                httpBind.SendTimeout = new TimeSpan( 0, 0, 0, timeout );
+                httpBind.ReceiveTimeout = new TimeSpan( 0, 0, 0, timeout );
             }
 
             // Creation of the EndpointAddress using the url information.

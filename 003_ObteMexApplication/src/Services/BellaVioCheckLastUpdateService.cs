@@ -45,7 +45,7 @@ namespace ObteMex.Application.Services
             catch (Exception e)
             {
                 _notifier.LogError($"The service '{url}' is not accessible: ", e);
-                return default(DateTime);
+                return null;
             }
             return response.LastUpdate;        
         }

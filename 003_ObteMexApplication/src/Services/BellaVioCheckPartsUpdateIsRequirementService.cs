@@ -29,8 +29,8 @@ namespace ObteMex.Application.Services
         /// <summary>
         /// Checks whether an update from Master Parts webservice is required. If yes, the user is informed by a message.
         /// 
-        /// The last update date is requested from the webservice and compared with today's date
-        /// plus the configured update interval in days.
+        /// The last update date is requested from the webservice and compared with the date of the
+        /// last local update plus the configured update interval in days.
         /// </summary>        
         public bool CheckPartUpdateIsRequirement()
         {
@@ -39,7 +39,7 @@ namespace ObteMex.Application.Services
             var interval = _config.LocalConfig.UpdateIntervalInDays;
             if (lastupdate != null)
             {
-                if (DateTime.Today.AddDays(interval) < lastupdate.Value)
+                if (lastUpdateDate.AddDays(interval) < lastupdate.Value)
                 {
                     var message = string.Format(StringDefinitions.MasterPartsDbUpdateMessage1, "\n");
                     _notifier.ShowInfo(message, StringDefinitions.MasterPartsDbUpdateTitle);
