@@ -28,9 +28,10 @@ namespace Eplan.EplAddin.ObteMex
 			private static void CreateToolbar(List<MenuItem> menuData)
 			{
 				 bool toolbarExists = false;
-				 // Reverses the caller's list in place, so CreateMenu must run first to see the
-				 // original order. Each button is inserted at position 0, pushing earlier ones
-				 // right, so adding the reversed list leaves the toolbar in the original order.
+				 // Reverses a copy, so the caller's list keeps its order for later calls. Each button
+				 // is inserted at position 0, pushing earlier ones right, so adding the reversed list
+				 // leaves the toolbar in the original order.
+				 menuData = new List<MenuItem>(menuData);
 				 menuData.Reverse();
 				 using (var oMenuToolbar = new Toolbar())
 				 {
@@ -93,11 +94,12 @@ namespace Eplan.EplAddin.ObteMex
 			public static void RemoveToolbar(string toolbarName)
 			{
 				 var toolbarExists = true;
-				 var oToolbar = new Toolbar();
-
-				 if (oToolbar.ExistsToolbar(toolbarName, ref toolbarExists))
+				 using (var oToolbar = new Toolbar())
 				 {
-						oToolbar.RemoveCustomToolbar(toolbarName);
+						if (oToolbar.ExistsToolbar(toolbarName, ref toolbarExists))
+						{
+							 oToolbar.RemoveCustomToolbar(toolbarName);
+						}
 				 }
 			}
 
@@ -129,19 +131,28 @@ namespace Eplan.EplAddin.ObteMex
 
 			public static void RemoveMenu(string menuName)
 			{
-				 new Menu().RemoveMenuItem(menuName, (string)null);
+				 using (var oMenu = new Menu())
+				 {
+						oMenu.RemoveMenuItem(menuName, (string)null);
+				 }
 			}
 
 			public static void RemoveMenu(string menuName, string menuActionName)
 			{
-				 new Menu().RemoveMenuItem(menuName, menuActionName);
+				 using (var oMenu = new Menu())
+				 {
+						oMenu.RemoveMenuItem(menuName, menuActionName);
+				 }
 			}
 
 			public static void UnregisterMenu(string title, List<MenuItem> menuData)
 			{
 				 foreach (var item in menuData)
 				 {
-						new Menu().RemoveMenuItem(item.MenuItemName, item.ActionName);
+						using (var oMenu = new Menu())
+						{
+							 oMenu.RemoveMenuItem(item.MenuItemName, item.ActionName);
+						}
 				 }
 			}
 	 }

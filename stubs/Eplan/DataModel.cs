@@ -266,7 +266,8 @@ namespace Eplan.EplApi.HEServices
 
     /// <summary>
     /// The selection of the host's project file: selected pages and functions, each function with
-    /// its article references. Functions nested in a selected function belong to SelectionRecursive.
+    /// its article references. Functions on a selected page or nested in a selected function belong
+    /// to SelectionRecursive.
     /// </summary>
     public class SelectionSet
     {
@@ -314,7 +315,7 @@ namespace Eplan.EplApi.HEServices
             foreach (var pageElement in root.Elements("page"))
             {
                 var page = new Page { Name = (string)pageElement.Attribute("name"), Project = _project };
-                page.Functions = pageElement.Elements("function").Select(f => ReadFunction(f, null, IsSelected(f))).ToArray();
+                page.Functions = pageElement.Elements("function").Select(f => ReadFunction(f, null, IsSelected(f) || IsSelected(pageElement))).ToArray();
                 if (IsSelected(pageElement))
                 {
                     _selection.Add(page);

@@ -102,6 +102,15 @@ namespace ObteMex.Tests
             var notInDatabase = devices[2];
             Assert.Equal(new object[] { StringDefinitions.PartNotInEplanDatabase.Value, 3, "NOT.INDB", "=A-K1" },
                 new object[] { notInDatabase.TradeId, notInDatabase.Quantity, notInDatabase.PartNumber, notInDatabase.DeviceTag });
+
+            // A selected page: its functions count once, and a known and an unknown part of one function stay apart.
+            Host.ProjectFile = Write("project.xml", "<project name=\"P\"><page name=\"=B/1\" selected=\"true\">" +
+                "<function name=\"=B-K1\"><article partNr=\"PXC.1234\" count=\"2\" /><article partNr=\"NOT.INDB\" count=\"1\" /></function>" +
+                "</page></project>");
+            devices = P8Utils.GetSelectedDevices(2);
+            MdbHelper.DeInit();
+            Assert.Equal(new[] { "1001 2 PXC.1234", StringDefinitions.PartNotInEplanDatabase.Value + " 1 NOT.INDB" },
+                devices.Select(d => d.TradeId + " " + d.Quantity + " " + d.PartNumber));
         }
 
         [Fact]
@@ -133,6 +142,8 @@ namespace ObteMex.Tests
             Assert.Equal("de_DE@x;en_US@a@@b;", processor.AddLangString("de_DE@x;", "a@b", "en_US", false));
             Assert.Equal("de_DE@x;", processor.AddLangString("de_DE@x;", "y", "de_DE", false));
             Assert.Equal("de_DE@y;;z;en_US@e;", processor.AddLangString("de_DE@x;en_US@e;", "y;z", "de_DE", true));
+            Assert.Equal("de_DE@y;en_US@e;", processor.AddLangString("de_DE@a;;b;en_US@e;", "y", "de_DE", true));
+            Assert.Equal("de_DE@x;??_??@n;", processor.AddLangString("de_DE@x;??_??@o;", "n", "??_??", true));
         }
     }
 }

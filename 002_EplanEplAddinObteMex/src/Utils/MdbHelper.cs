@@ -71,9 +71,8 @@ namespace Eplan.EplAddin.ObteMex.Utils
         {
             var result = new List<KeyValuePair<string, List<string>>>();
             using (var selection1 = new MDPartsDatabaseItemPropertyList())
+            using (var selection2 = new MDPartsDatabaseItemPropertyList())
             {
-                var selection2 = new MDPartsDatabaseItemPropertyList();
-                selection2.ARTICLE_TYPENR = "Test222";
                 var parts = _MdB.GetParts(selection1, selection2);
                 foreach (MDPart part in parts)
                 {
@@ -135,9 +134,8 @@ namespace Eplan.EplAddin.ObteMex.Utils
                     {
                         if (!string.IsNullOrEmpty(progressText))
                         {
-                            // Integer division: 1 / Count is 1 for a single part and 0 for two or
-                            // more.
-                            ProgressHelper.Instance.BeginPart(1 / partsDataToUpdate.Count, string.Format(progressText, partCounter, partsDataToUpdate.Count));
+                            // Each part gets an equal share of the progress.
+                            ProgressHelper.Instance.BeginPart(1.0 / partsDataToUpdate.Count, string.Format(progressText, partCounter, partsDataToUpdate.Count));
                         }
 
                         // Fixed order; reading back through GetAllPartNumbersWithFreeProperties

@@ -52,8 +52,9 @@ public class MultiLangStringProcessor
 
     public string AddLangString(string multiLangString, string value, string isoLangCode, bool replaceIfExist)
     {
-        // Plain substring search, so a code present anywhere in a text also counts as existing.
-        if (multiLangString.IndexOf(isoLangCode) == -1)
+        // An entry is the code, an unescaped '@' and its text up to the first unescaped ';'.
+        var rx = new Regex(string.Format(@"{0}@(?!@)(?:[^;]|;;)*;", Regex.Escape(isoLangCode)));
+        if (!rx.IsMatch(multiLangString))
         {
             return multiLangString + ToLangString(value, isoLangCode);
         }
@@ -63,9 +64,8 @@ public class MultiLangStringProcessor
             return multiLangString;
         }
 
-        // isoLangCode is inserted unescaped into the pattern.
-        var rx = new Regex(string.Format(@"{0}@[^;]*;", isoLangCode));
-        return rx.Replace(multiLangString, ToLangString(value, isoLangCode));
+        // An evaluator, so a '$' in the value is not read as a substitution.
+        return rx.Replace(multiLangString, m => ToLangString(value, isoLangCode));
     }
 
     public static string ToLangString(string value, string isoLangCode)

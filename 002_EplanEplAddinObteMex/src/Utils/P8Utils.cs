@@ -394,7 +394,7 @@ namespace Eplan.EplAddin.ObteMex.Utils
             {
                 // The failure is logged and then rethrown, so callers still have to handle the
                 // exception.
-                new BaseException(string.Format("Wrong EPLAN P8 property ID - " + id.AsInt.ToString() + ": " + ex.Message, new object[0]), MessageLevel.Error).FixMessage();
+                new BaseException(string.Format("Wrong EPLAN P8 property ID - " + id?.AsInt.ToString() + ": " + ex.Message, new object[0]), MessageLevel.Error).FixMessage();
                 throw;
             }
         }
@@ -625,8 +625,11 @@ namespace Eplan.EplAddin.ObteMex.Utils
         /// <returns></returns>
         public static List<Language> GetProjectDisplayedLanguagesList(Project oProject)
         {
-            var pSet = new ProjectSettings(oProject);
-            string langs = pSet.GetStringSetting("TRANSLATEGUI.DISPLAYED_LANGUAGES", 0);
+            string langs;
+            using (var pSet = new ProjectSettings(oProject))
+            {
+                langs = pSet.GetStringSetting("TRANSLATEGUI.DISPLAYED_LANGUAGES", 0);
+            }
             // An empty setting still yields one empty entry, which is then converted like any
             // other entry.
             var sLanguages = langs.Split(';');
@@ -658,17 +661,19 @@ namespace Eplan.EplAddin.ObteMex.Utils
             // The add-in's registered module path comes from the station setting, and only its
             // directory is returned.
             string settingString = string.Format("STATION.AF.ApiModules.{0}", name);
-            Settings eplanAddonSettings = new Settings();
-            if (!eplanAddonSettings.ExistSetting(settingString))
+            using (Settings eplanAddonSettings = new Settings())
             {
-                throw new Exception(string.Format("Can't find {0} Add-on settings!", name));
-            }
+                if (!eplanAddonSettings.ExistSetting(settingString))
+                {
+                    throw new Exception(string.Format("Can't find {0} Add-on settings!", name));
+                }
 
-            // Returns null when the setting exists but has no values; a missing setting throws
-            // instead.
-            if (eplanAddonSettings.GetCountOfDefaultValues(settingString) > 0)
-            {
-                return System.IO.Path.GetDirectoryName(eplanAddonSettings.GetStringSetting(settingString, 0));
+                // Returns null when the setting exists but has no values; a missing setting throws
+                // instead.
+                if (eplanAddonSettings.GetCountOfDefaultValues(settingString) > 0)
+                {
+                    return System.IO.Path.GetDirectoryName(eplanAddonSettings.GetStringSetting(settingString, 0));
+                }
             }
 
             return null;
@@ -773,6 +778,9 @@ namespace Eplan.EplAddin.ObteMex.Utils
         {
             List<IEplanDevice> devices = new List<IEplanDevice>();
             var selectionSet = new Eplan.EplApi.HEServices.SelectionSet();
+            // A selected page's functions come both from the page and from the recursive
+            // selection; each function is analysed once.
+            var analysedFunctions = new HashSet<Function>();
 
             // Union removes duplicates, so an object that appears both directly and recursively is
             // only counted once.
@@ -791,10 +799,13 @@ namespace Eplan.EplAddin.ObteMex.Utils
                 {
                     foreach (Function pageFunc in page.Functions)
                     {
-                        AnalyseFunction(pageFunc, idFreepropertyIndex, ref devices);
+                        if (analysedFunctions.Add(pageFunc))
+                        {
+                            AnalyseFunction(pageFunc, idFreepropertyIndex, ref devices);
+                        }
                     }
                 }
-                else if (func != null)
+                else if (func != null && analysedFunctions.Add(func))
                 {
                     AnalyseFunction(func, idFreepropertyIndex, ref devices);
                 }
@@ -819,8 +830,9 @@ namespace Eplan.EplAddin.ObteMex.Utils
                     if(thePart == null)
                     {
                         // Unknown parts are grouped by device tag, so two different unknown parts
-                        // on one function become a single entry with a summed quantity.
-                        var part = outDevices.Find(a => a.DeviceTag.Equals(device_tag));
+                        // on one function become a single entry with a summed quantity; entries of
+                        // known parts on the same function stay apart.
+                        var part = outDevices.Find(a => a.DeviceTag.Equals(device_tag) && a.TradeId.Equals(StringDefinitions.PartNotInEplanDatabase.Value));
 
                         if (part != null)
                         {

@@ -31,8 +31,7 @@ namespace Eplan.EplAddin.ObteMex.Utils
         }
 
         /// <summary>
-        /// Progress is disposed but not set to null, so a new helper after DeInit reuses the
-        /// disposed Progress object.
+        /// Progress is disposed and cleared, so a new helper after DeInit creates a new one.
         /// </summary>
         public static void DeInit()
         {
@@ -41,6 +40,7 @@ namespace Eplan.EplAddin.ObteMex.Utils
                 if(_Progress != null)
                 {
                     _Progress.Dispose();
+                    _Progress = null;
                 }
                 _ProgressHelper = null;
             }

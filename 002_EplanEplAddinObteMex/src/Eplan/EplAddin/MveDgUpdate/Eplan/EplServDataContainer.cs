@@ -155,18 +155,21 @@ namespace Eplan.EplAddin.MveDgUpdate.Eplan
             foreach (EplanServerData item in lEplServData)
             {
                 // The trailing space in the findstr pattern keeps port 49 from also matching 4900.
-                // It does not stop a match on the remote-address column.
+                // It does not stop a match on the remote-address column; such rows are skipped below.
                 string command = string.Format("/c netstat -an -o -p tcp|findstr \":{0} \"", item.ServerPort);
 
                 string processes = runNetstat(command);
                 if (!String.IsNullOrEmpty(processes))
                 {
-                    // Parse the netstat output.
-                    string[] netstatLineParts = processes.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
-                    // Only the first row of the output is used here, because later rows fall into
-                    // later indices. A PID that fails to parse becomes 0 and never matches.
-                    if (netstatLineParts.Length >= 5)
+                    // Parse the netstat output row by row. Only rows whose local address has the
+                    // port belong to the server. A PID that fails to parse becomes 0 and never matches.
+                    foreach (string netstatLine in processes.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
                     {
+                        string[] netstatLineParts = netstatLine.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
+                        if (netstatLineParts.Length < 5 || !netstatLineParts[1].EndsWith(":" + item.ServerPort))
+                        {
+                            continue;
+                        }
                         int procId = 0;
                         int.TryParse(netstatLineParts[4].Trim(), out procId);
                         if (procId == nCurrPid)
@@ -222,30 +225,32 @@ namespace Eplan.EplAddin.MveDgUpdate.Eplan
         {
             string output = string.Empty;
 
-            Process netstat = new Process();
-            // Configure the process start info
-            netstat.StartInfo.FileName = "cmd";
-            netstat.StartInfo.Arguments = arguments;
-            netstat.StartInfo.UseShellExecute = false;
-            netstat.StartInfo.CreateNoWindow = true;
-            netstat.StartInfo.RedirectStandardOutput = true;
-            netstat.StartInfo.RedirectStandardError = true;
-            netstat.Start();
-
-            // Read the std output streams
-            output = netstat.StandardOutput.ReadToEnd();
-            string err = netstat.StandardError.ReadToEnd();
-
-            try
+            using (Process netstat = new Process())
             {
-                int tmout = (int)TimeSpan.FromSeconds(2).TotalMilliseconds;
-                // After ReadToEnd the process has usually closed its output, so the two-second
-                // wait is only a bound.
-                netstat.WaitForExit(tmout); // wait some milisecond just to finish writing on output stream
-            }
-            catch (Exception ex)
-            {
-                (new BaseException(ex.Message, MessageLevel.Error)).FixMessage();
+                // Configure the process start info
+                netstat.StartInfo.FileName = "cmd";
+                netstat.StartInfo.Arguments = arguments;
+                netstat.StartInfo.UseShellExecute = false;
+                netstat.StartInfo.CreateNoWindow = true;
+                netstat.StartInfo.RedirectStandardOutput = true;
+                netstat.StartInfo.RedirectStandardError = true;
+                netstat.Start();
+
+                // Read the std output streams
+                output = netstat.StandardOutput.ReadToEnd();
+                string err = netstat.StandardError.ReadToEnd();
+
+                try
+                {
+                    int tmout = (int)TimeSpan.FromSeconds(2).TotalMilliseconds;
+                    // After ReadToEnd the process has usually closed its output, so the two-second
+                    // wait is only a bound.
+                    netstat.WaitForExit(tmout); // wait some milisecond just to finish writing on output stream
+                }
+                catch (Exception ex)
+                {
+                    (new BaseException(ex.Message, MessageLevel.Error)).FixMessage();
+                }
             }
             return output;
         }
