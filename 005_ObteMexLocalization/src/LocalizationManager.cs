@@ -77,9 +77,9 @@ namespace ObteMex.Localization
                     id.Value = r.Id;
                     elem.SetAttributeNode(id);
                     var translation = translationsXml.CreateAttribute("en_US");
-                    // Value goes through the localization lookup, not the raw default. A string
-                    // with no translation therefore carries the "*" prefix.
-                    translation.Value = r.Value;
+                    // The English default, without the "*" prefix that marks an untranslated
+                    // Value.
+                    translation.Value = r.DefaultValue;
                     elem.SetAttributeNode(translation);
                     translationsXml.DocumentElement.AppendChild(elem);
                 }

@@ -25,6 +25,8 @@ namespace ObteMex.Localization
 
         private readonly string _value;
 
+        internal string DefaultValue => _value;
+
         public ResourceString(string id, string value)
         {
             Id = id;

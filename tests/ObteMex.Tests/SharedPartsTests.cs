@@ -91,6 +91,7 @@ namespace ObteMex.Tests
             Assert.Equal("Login", StringDefinitions.AppSubMenuLogin.Value);
             Assert.Equal("*Yes", StringDefinitions.Yes.Value);
             Assert.Equal(shipped, XDocument.Load(file).Root.Elements().Count());
+            Assert.Equal("Yes", (string)XDocument.Load(file).Root.Elements().Last().Attribute("en_US"));
 
             Assert.True(manager.LoadLocalizations("de_DE"));
             Assert.Equal("*Login", (string)StringDefinitions.AppSubMenuLogin);
