@@ -454,8 +454,11 @@ namespace ObteMex.Notifier
         public static void RemoveAppender(string appenderName)
         {
             IAppender appender = GetAppender(appenderName);
-            RemoveAppender(appender);
-            appender.Close();
+            if (appender != null)
+            {
+                RemoveAppender(appender);
+                appender.Close();
+            }
         }
 
         /// <summary>
