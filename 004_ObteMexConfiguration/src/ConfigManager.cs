@@ -70,6 +70,8 @@ namespace ObteMex.Configuration
         /// <returns></returns>
         public bool Initialize()
         {
+            // Messages of an earlier call were logged then, and are not logged again.
+            XmlValidationData.XmlValidationMessages?.Clear();
             // The local file must load first because it supplies the path to the global file.
             LocalConfig localConfig = ReadLocalConfig();
             
@@ -90,8 +92,7 @@ namespace ObteMex.Configuration
                 }
             }
             
-            // Logs every message gathered so far, including ones from earlier calls, because the
-            // list is never cleared.
+            // Logs every message gathered since the list was emptied above.
             LogConfigurationValidataionMessages(XmlValidationData);
 
             return false;
@@ -257,12 +258,15 @@ namespace ObteMex.Configuration
             }
             
             // The validator fills message whenever it returns false, and that text is stored as an
-            // error.
-            if (!ConfigValidator.Validate(_pathToGlobalConfig, out message, new XmlTextReader(stream)))
+            // error. Closing the reader also closes the resource stream.
+            using (var schemaReader = new XmlTextReader(stream))
             {
-                XmlValidationData.Add(XmlValidationMessage.MessageType.Error, message);
+                if (!ConfigValidator.Validate(_pathToGlobalConfig, out message, schemaReader))
+                {
+                    XmlValidationData.Add(XmlValidationMessage.MessageType.Error, message);
 
-                return false;
+                    return false;
+                }
             }
 
             return true;
@@ -283,11 +287,15 @@ namespace ObteMex.Configuration
                 return false;
             }
             
-            if (!ConfigValidator.Validate(_pathToLocalConfig, out string message, new XmlTextReader(stream)))
+            // Closing the reader also closes the resource stream.
+            using (var schemaReader = new XmlTextReader(stream))
             {
-                XmlValidationData.Add(XmlValidationMessage.MessageType.Error, message);
-                
-                return false;
+                if (!ConfigValidator.Validate(_pathToLocalConfig, out string message, schemaReader))
+                {
+                    XmlValidationData.Add(XmlValidationMessage.MessageType.Error, message);
+
+                    return false;
+                }
             }
 
             return true;

@@ -4,7 +4,8 @@ using System.Collections.Generic;
 namespace ObteMex.Configuration
 {
     /// <summary>
-    /// Starts with no list; it is created on the first Add and never cleared.
+    /// Starts with no list; it is created on the first Add and emptied when the configuration is
+    /// initialized again.
     /// </summary>
     public class XmlValidationData
     {
@@ -27,7 +28,7 @@ namespace ObteMex.Configuration
         /// <summary>
         /// Check any validation with type warning
         /// </summary>
-        public bool ContainsWarning => DataType == XmlValidationMessage.MessageType.Warning;
+        public bool ContainsWarning => XmlValidationMessages != null && XmlValidationMessages.Exists(message => message.Type == XmlValidationMessage.MessageType.Warning);
 
         /// <summary>
         /// Return type of messages validation data.
