@@ -91,10 +91,14 @@ namespace ObteMex.Notifier
         }
 
         /// <summary>
-        /// Each call adds another set of console, trace and file appenders to the root logger.
+        /// Each call replaces the console, trace and file appenders on the root logger, so an event
+        /// is written once however many notifiers were created.
         /// </summary>
         public void Init()
         {
+            RemoveAppender(DefaultConsoleAppenderName);
+            RemoveAppender(DefaultTraceAppanderName);
+            RemoveAppender(DefaultFileAppenderName);
             AddConsoleAppender(DefaultConsoleAppenderName, DefaultLayout);
             AddTraceAppender(DefaultTraceAppanderName, DefaultLayout);
             AddFileAppender(DefaultFileAppenderName, true, GetLogFilePath(), DefaultLayout);

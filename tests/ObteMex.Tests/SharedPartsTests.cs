@@ -101,11 +101,13 @@ namespace ObteMex.Tests
         public void NotifierWritesItsLogFile()
         {
             var log = Path.Combine(TestFolder.Create(), "notifier.log");
+            new Notifier.Notifier(log);
+            // Each action's start creates another notifier.
             INotifier notifier = new Notifier.Notifier(log);
             notifier.LogWarning("part PXC.1 not found");
 
             Assert.Equal(log, notifier.GetLogFilePath());
-            Assert.Contains("WARN  - part PXC.1 not found", ReadLog(log));
+            Assert.Equal(1, System.Text.RegularExpressions.Regex.Matches(ReadLog(log), "WARN  - part PXC.1 not found").Count);
         }
 
         [Fact]
