@@ -20,16 +20,16 @@ install="$PUBLIC/Eplan/ObteMex/${version%%.*}"
 mkdir -p "$install/Configs" "$install/Translations" "$install/Logs" "$PUBLIC/Eplan/Data"
 if [ ! -f "$install/Configs/local.config" ]; then
     sed "s|<PathToConfig>.*</PathToConfig>|<PathToConfig>https://localhost:$OBTEMEX_SERVICES_PORT/definitions.xml</PathToConfig>|" \
-        004_ObteMexConfiguration/Resources/global.config > "$install/Configs/global.config"
+        ObteMex.Configuration/Resources/global.config > "$install/Configs/global.config"
     sed "s|<PathToGlobalConfig>.*</PathToGlobalConfig>|<PathToGlobalConfig>$install/Configs/global.config</PathToGlobalConfig>|" \
-        004_ObteMexConfiguration/Resources/local.config > "$install/Configs/local.config"
+        ObteMex.Configuration/Resources/local.config > "$install/Configs/local.config"
 fi
-[ -f "$install/Translations/translations.xml" ] || cp 005_ObteMexLocalization/Resources/translations.xml "$install/Translations/"
+[ -f "$install/Translations/translations.xml" ] || cp ObteMex.Localization/Resources/translations.xml "$install/Translations/"
 [ -f "$PUBLIC/Eplan/Data/parts.xml" ] || cp stubs/data/parts.xml "$PUBLIC/Eplan/Data/"
 [ -f "$PUBLIC/Eplan/Data/project.xml" ] || cp stubs/data/project.xml "$PUBLIC/Eplan/Data/"
 
 run=(mono stubs/Host/bin/Debug/net48/EplanHost.exe
-     --addin 002_EplanEplAddinObteMex/bin/Debug/net48/Eplan.EplAddin.ObteMex.dll
+     --addin Eplan.EplAddin.ObteMex/bin/Debug/net48/Eplan.EplAddin.ObteMex.dll
      --parts "$PUBLIC/Eplan/Data/parts.xml" --project "$PUBLIC/Eplan/Data/project.xml" --version "$version")
 if [ -n "${DISPLAY:-}" ]; then
     "${run[@]}"

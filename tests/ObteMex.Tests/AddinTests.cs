@@ -122,7 +122,7 @@ namespace ObteMex.Tests
             Host.Settings["USER.SYSTEM.PATH.ADDONS"] = new List<string> { "missing.xml", other };
             Assert.Null(BuildHelper.GetBuildNumber("ObteMex"));
 
-            Host.Settings["USER.SYSTEM.PATH.ADDONS"].Add(TestFolder.Shipped("002_EplanEplAddinObteMex/Resources/ObteMex.xml"));
+            Host.Settings["USER.SYSTEM.PATH.ADDONS"].Add(TestFolder.Shipped("Eplan.EplAddin.ObteMex/Resources/ObteMex.xml"));
             Assert.Equal("2023.0.3.1", BuildHelper.GetBuildNumber("ObteMex"));
         }
 

@@ -21,9 +21,9 @@ namespace ObteMex.Tests
         private static string WriteConfigPair(string folder)
         {
             var global = Path.Combine(folder, "global.config");
-            File.Copy(TestFolder.Shipped("004_ObteMexConfiguration/Resources/global.config"), global);
+            File.Copy(TestFolder.Shipped("ObteMex.Configuration/Resources/global.config"), global);
             var local = Path.Combine(folder, "local.config");
-            var doc = XDocument.Load(TestFolder.Shipped("004_ObteMexConfiguration/Resources/local.config"));
+            var doc = XDocument.Load(TestFolder.Shipped("ObteMex.Configuration/Resources/local.config"));
             doc.Root.Element("PathToGlobalConfig").Value = global;
             doc.Save(local);
             return local;
@@ -78,7 +78,7 @@ namespace ObteMex.Tests
         {
             var folder = TestFolder.Create();
             var file = Path.Combine(folder, "translations.xml");
-            var doc = XDocument.Load(TestFolder.Shipped("005_ObteMexLocalization/Resources/translations.xml"));
+            var doc = XDocument.Load(TestFolder.Shipped("ObteMex.Localization/Resources/translations.xml"));
             var shipped = doc.Root.Elements().Count();
             Assert.Equal(shipped, typeof(StringDefinitions).GetFields().Length);
             doc.Root.Elements().First(e => (string)e.Attribute("id") == StringDefinitions.Yes.Id).Remove();

@@ -26,10 +26,10 @@ namespace ObteMex.Tests
             Directory.CreateDirectory(Path.GetDirectoryName(CheckConfigurationFolder.GetPathToTranslationsFile()));
             Directory.CreateDirectory(Path.GetDirectoryName(CheckConfigurationFolder.GetPathToLogFile()));
 
-            var globalDoc = XDocument.Load(TestFolder.Shipped("004_ObteMexConfiguration/Resources/global.config"));
+            var globalDoc = XDocument.Load(TestFolder.Shipped("ObteMex.Configuration/Resources/global.config"));
             globalDoc.Root.Element("PathToConfig").Value = ServicesUrl + "/definitions.xml";
             globalDoc.Save(global);
-            var localDoc = XDocument.Load(TestFolder.Shipped("004_ObteMexConfiguration/Resources/local.config"));
+            var localDoc = XDocument.Load(TestFolder.Shipped("ObteMex.Configuration/Resources/local.config"));
             localDoc.Root.Element("PathToGlobalConfig").Value = global;
             localDoc.Root.Element("CustomerNumber").Value = customerNumber;
             localDoc.Root.Element("User").Value = user;
@@ -37,7 +37,7 @@ namespace ObteMex.Tests
             // Updated today, so no start shows the update-due box, which a test cannot answer.
             localDoc.Root.Element("DateOfLastUpdate").Value = DateTime.Today.ToString("s");
             localDoc.Save(local);
-            File.Copy(TestFolder.Shipped("005_ObteMexLocalization/Resources/translations.xml"),
+            File.Copy(TestFolder.Shipped("ObteMex.Localization/Resources/translations.xml"),
                 CheckConfigurationFolder.GetPathToTranslationsFile());
 
             ServiceProvider.ReleaseActionServices();
