@@ -5,6 +5,7 @@ using ObteMex.Application.Interfaces;
 using ObteMex.Application.Services;
 using ObteMex.Framework;
 using ObteMex.Notifier;
+using ObteMex.Configuration.Constants;
 
 namespace Eplan.EplAddin.ObteMex
 {
@@ -28,7 +29,7 @@ namespace Eplan.EplAddin.ObteMex
             // The URL is read after the definition-file service has been re-registered. A missing
             // or invalid value makes Process.Start throw, which is logged and reported as a false
             // result.
-            string url = ServiceProvider.GetService<IBellaVioDefinitionFile>().ReadDefinitionValue("plugin.help.url");
+            string url = ServiceProvider.GetService<IBellaVioDefinitionFile>().ReadDefinitionValue(DefinitionFileKeys.HelpUrl);
             bool result = true;
             try
             {

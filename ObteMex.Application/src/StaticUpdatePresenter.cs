@@ -4,6 +4,7 @@ using ObteMex.Application.TelmelixServices;
 using ObteMex.Localization;
 using System.Windows.Forms;
 using ObteMex.Configuration;
+using ObteMex.Configuration.Constants;
 using ObteMex.Application.Services;
 using ObteMex.Model;
 using ObteMex.Application.Interfaces;
@@ -60,7 +61,7 @@ namespace ObteMex.Application
                     uint packageSize = 10000;
 
                     //Change webservice.requestchunksize from tudefinition file (plugin.requestchunksize)                    
-                    var newpackageSize = defFileService.ReadDefinitionValue("plugin.requestchunksize");
+                    var newpackageSize = defFileService.ReadDefinitionValue(DefinitionFileKeys.RequestSize);
                     if (!string.IsNullOrEmpty(newpackageSize))
                     {
                         uint newPackageSize;

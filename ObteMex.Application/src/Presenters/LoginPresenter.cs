@@ -5,6 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using ObteMex.Application.Interfaces;
 using ObteMex.Configuration;
+using ObteMex.Configuration.Constants;
 using ObteMex.Framework;
 using ObteMex.GUI;
 using ObteMex.Model;
@@ -71,7 +72,7 @@ namespace ObteMex.Application.Presenters
                 return;
             }
 
-            Process.Start(_tuDefFile.ReadDefinitionValue("plugin.becomingacustomer.url"));
+            Process.Start(_tuDefFile.ReadDefinitionValue(DefinitionFileKeys.HowTogetCustomerUrl));
         }
 
         private void view_PassLinkClick(object sender, EventArgs e)
@@ -82,7 +83,7 @@ namespace ObteMex.Application.Presenters
                 return;
             }
 
-            Process.Start(_tuDefFile.ReadDefinitionValue("plugin.forgotpassword.url"));
+            Process.Start(_tuDefFile.ReadDefinitionValue(DefinitionFileKeys.ForgottenPasswordUrl));
         }
         private void view_BenefitLinkClick(object sender, EventArgs e)
         {
@@ -92,7 +93,7 @@ namespace ObteMex.Application.Presenters
                 return;
             }
 
-            Process.Start(_tuDefFile.ReadDefinitionValue("plugin.benefits.url"));
+            Process.Start(_tuDefFile.ReadDefinitionValue(DefinitionFileKeys.BenefitsUrl));
         }
 
         private void view_CancelClick(object sender, EventArgs e)

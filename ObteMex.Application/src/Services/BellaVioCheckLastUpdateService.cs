@@ -1,5 +1,6 @@
 using ObteMex.Application.Interfaces;
 using ObteMex.Configuration;
+using ObteMex.Configuration.Constants;
 using ObteMex.Framework;
 using ObteMex.Application.ServiceAccess;
 using System.Text;
@@ -32,7 +33,7 @@ namespace ObteMex.Application.Services
         }
         public DateTime? GetLastUpdate()
         {
-            string url = _tuDefinitionFile.ReadDefinitionValue("webservice.checklastupdate.url");
+            string url = _tuDefinitionFile.ReadDefinitionValue(DefinitionFileKeys.CheckLastUpdateService);
             LastUpdateResponse response = null;
             try
             {

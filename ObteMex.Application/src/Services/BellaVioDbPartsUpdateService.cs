@@ -1,6 +1,7 @@
 using ObteMex.Application.Interfaces;
 using System.Windows.Forms;
 using ObteMex.Configuration;
+using ObteMex.Configuration.Constants;
 using System.Collections.Generic;
 using ObteMex.Framework;
 using ObteMex.Application.ServiceAccess;
@@ -39,7 +40,7 @@ namespace ObteMex.Application.Services
 
         public async Task<EplanPartsManagementResponse> UpdateDbPartsStaticAsync(List<string> parts)
         {
-            string url = _tuDefinitionFile.ReadDefinitionValue("webservice.refreshpartsmanagement.url");
+            string url = _tuDefinitionFile.ReadDefinitionValue(DefinitionFileKeys.RefreshpartsManagementService);
             InitializeServices();
             //Default settings for client
             EplanPartsManagementResponse response = null;
@@ -67,7 +68,7 @@ namespace ObteMex.Application.Services
 
         public EplanPartsManagementResponse UpdateDbPartsStaticSync(List<string> parts)
         {
-            string url = _tuDefinitionFile.ReadDefinitionValue("webservice.refreshpartsmanagement.url");
+            string url = _tuDefinitionFile.ReadDefinitionValue(DefinitionFileKeys.RefreshpartsManagementService);
             InitializeServices();
             //Default settings for client
             EplanPartsManagementResponse response = null;

@@ -7,6 +7,7 @@ using ProxySdk = ObteMex.Application.TelmelixServices;
 using T = ObteMex.Localization.StringDefinitions;
 using ObteMex.Application.Interfaces;
 using ObteMex.Configuration;
+using ObteMex.Configuration.Constants;
 using ObteMex.Framework;
 using ObteMex.Notifier;
 
@@ -62,7 +63,7 @@ namespace ObteMex.Application.Services
 
             // This uses the same definition key as GetStockAndPrice. Single-item and multi-item
             // requests go to one endpoint.
-            string url = _tuDefinitionFile.ReadDefinitionValue("webservice.getstockprice.url");
+            string url = _tuDefinitionFile.ReadDefinitionValue(DefinitionFileKeys.GetStockAndPriceUrl);
 
             try
             {
@@ -108,7 +109,7 @@ namespace ObteMex.Application.Services
         {
             InitializeServices();
 
-            string url = _tuDefinitionFile.ReadDefinitionValue("webservice.getstockprice.url");
+            string url = _tuDefinitionFile.ReadDefinitionValue(DefinitionFileKeys.GetStockAndPriceUrl);
 
             try
             {

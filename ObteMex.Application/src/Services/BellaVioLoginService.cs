@@ -5,6 +5,7 @@ using ObteMex.Application.Interfaces;
 using ObteMex.Framework;
 using ObteMex.Notifier;
 using ObteMex.Application.ServiceAccess;
+using ObteMex.Configuration.Constants;
 
 using ProxySdk = ObteMex.Application.EplanWebService.CheckLastUpdate;
 using T = ObteMex.Localization.StringDefinitions;
@@ -47,7 +48,7 @@ namespace ObteMex.Application.Services
         {
             // The key is read outside the try. A failing definition lookup throws to the caller
             // instead of returning a status code.
-            string url = _tuDefinitionFile.ReadDefinitionValue("webservice.checklastupdate.url");
+            string url = _tuDefinitionFile.ReadDefinitionValue(DefinitionFileKeys.LoginUrlService);
             errmsg = string.Empty;
 
             try
