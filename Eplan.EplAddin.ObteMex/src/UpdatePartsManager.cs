@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using ObteMex.Application.EplanWebService.CheckLastUpdate;
 using ObteMex.Configuration;
 using ObteMex.Framework;
+using ObteMex.Localization;
 using ObteMex.Model;
 using ObteMex.Notifier;
 
@@ -21,7 +23,7 @@ namespace Eplan.EplAddin.ObteMex
 
         #region VARIABLES
 
-        readonly Queue<global::ObteMex.Application.EplanWebService.CheckLastUpdate.ItemInfo> _partsToUpdate = new Queue<global::ObteMex.Application.EplanWebService.CheckLastUpdate.ItemInfo>();
+        readonly Queue<ItemInfo> _partsToUpdate = new Queue<ItemInfo>();
         private int _numberUpdatedParts;
         /// <summary>
         /// Starting index of the five consecutive free part properties that receive the supplier
@@ -38,7 +40,7 @@ namespace Eplan.EplAddin.ObteMex
         /// Appends to any items still queued, so calling twice without draining processes both
         /// sets; the free property index is overwritten by the latest call.
         /// </summary>
-        public void UpdateData(global::ObteMex.Application.EplanWebService.CheckLastUpdate.ItemInfo[] parts, int freepropertyIndex)
+        public void UpdateData(ItemInfo[] parts, int freepropertyIndex)
         {
             foreach (var part in parts)
             {
@@ -81,9 +83,9 @@ namespace Eplan.EplAddin.ObteMex
         #region METHODS
 
         // Check what parts of data we need to update
-        public List<global::ObteMex.Application.EplanWebService.CheckLastUpdate.ItemInfo> GetPartsForUpdate()
+        public List<ItemInfo> GetPartsForUpdate()
         {
-            var parts = new List<global::ObteMex.Application.EplanWebService.CheckLastUpdate.ItemInfo>();
+            var parts = new List<ItemInfo>();
             if (_partsToUpdate != null)
             {
                 // Takes at most three items; fewer when the queue runs low, and an empty list once
@@ -132,7 +134,7 @@ namespace Eplan.EplAddin.ObteMex
             config.WriteLocalConfig(localConfig);
 
             ServiceProvider.GetService<INotifier>().LogInfo(
-                string.Format(global::ObteMex.Localization.StringDefinitions.EplanStaticUpdateCompleted, _numberUpdatedParts));
+                string.Format(StringDefinitions.EplanStaticUpdateCompleted, _numberUpdatedParts));
             _numberUpdatedParts = 0;
         }
 

@@ -49,7 +49,6 @@ namespace Eplan.EplAddin.ObteMex.Utils
         public static string GetProperty(StorableObject oPl, AnyPropertyId oApi, List<Eplan.EplApi.Base.ISOCode.Language> lLang)
         {
             var StObjProp = oPl.Properties;
-            var thisApi = oApi;
             var idx = oApi.Index;
 
             // The neutral language is appended, which changes the caller's list, so a later search
@@ -61,20 +60,20 @@ namespace Eplan.EplAddin.ObteMex.Utils
 
             // A missing property does not throw: it is reported through the message system and the
             // method returns an empty string.
-            if (StObjProp.Exists(thisApi))
+            if (StObjProp.Exists(oApi))
             {
-                if (thisApi != null && StObjProp != null)
+                if (oApi != null && StObjProp != null)
                 {
-                    bool bMLS = Eplan.EplApi.DataModel.PropertyDefinition.PropertyType.MultiLangString == StObjProp[thisApi].Definition.Type;
+                    bool bMLS = Eplan.EplApi.DataModel.PropertyDefinition.PropertyType.MultiLangString == StObjProp[oApi].Definition.Type;
 
                     // Non-indexed properties ignore the index carried by the id.
-                    if (!StObjProp[thisApi].Definition.IsIndexed)
+                    if (!StObjProp[oApi].Definition.IsIndexed)
                     {
                         if (!bMLS)
                         {
                             try
                             {
-                                return StObjProp[thisApi].ToString();
+                                return StObjProp[oApi].ToString();
                             }
                             catch
                             {
@@ -89,7 +88,7 @@ namespace Eplan.EplAddin.ObteMex.Utils
                             {
                                 // The first language in lLang that the string actually holds wins,
                                 // so the order of lLang is the order of preference.
-                                MultiLangString mls = (MultiLangString)StObjProp[thisApi];
+                                MultiLangString mls = (MultiLangString)StObjProp[oApi];
 
                                 LanguageList sl = new LanguageList();
                                 mls.GetLanguageList(ref sl);
@@ -124,13 +123,13 @@ namespace Eplan.EplAddin.ObteMex.Utils
                     {
                         // Indexes are 1-based, so index 0 or one past MaxIndex returns an empty
                         // string without reading anything.
-                        if (idx > 0 && idx <= StObjProp[thisApi].Definition.MaxIndex)
+                        if (idx > 0 && idx <= StObjProp[oApi].Definition.MaxIndex)
                         {
                             if (!bMLS)
                             {
                                 try
                                 {
-                                    return StObjProp[thisApi][idx].ToString();
+                                    return StObjProp[oApi][idx].ToString();
                                 }
                                 catch
                                 {
@@ -143,7 +142,7 @@ namespace Eplan.EplAddin.ObteMex.Utils
                             {
                                 try
                                 {
-                                    MultiLangString mls = (MultiLangString)StObjProp[thisApi][idx];
+                                    MultiLangString mls = (MultiLangString)StObjProp[oApi][idx];
                                     LanguageList sl = new LanguageList();
                                     mls.GetLanguageList(ref sl);
                                     bool bIsNeutral = false;
@@ -204,7 +203,7 @@ namespace Eplan.EplAddin.ObteMex.Utils
             }
             else
             {
-                mls = mdp.ToMultiLangString(); ;
+                mls = mdp.ToMultiLangString();
             }
 
             foreach (var lang in lliLang)
@@ -214,7 +213,7 @@ namespace Eplan.EplAddin.ObteMex.Utils
                 {
                     // A '¶' in the input becomes a line break in the stored text, for example
                     // "A¶B" is stored as "A", new line, "B".
-                    newstr = newstr.Replace((string)"¶", (string)"\n");
+                    newstr = newstr.Replace("¶", "\n");
                 }
 
                 mls.AddString(lang, newstr);
@@ -287,7 +286,7 @@ namespace Eplan.EplAddin.ObteMex.Utils
         {
             try
             {
-                if ((props != null))
+                if (props != null)
                 {
                     // The read-only check uses the definition of the id, before props[id] is read.
                     PropertyDefinition pd = new PropertyDefinition(id);
@@ -300,7 +299,7 @@ namespace Eplan.EplAddin.ObteMex.Utils
                             // outside that range is logged and nothing is written.
                             if (id.Index <= 0 || id.Index > props[id].Definition.MaxIndex)
                             {
-                                new BaseException(string.Format("Wrong EPLAN P8 property ID - " + id.AsInt.ToString(), new object[0]), MessageLevel.Error).FixMessage();
+                                new BaseException("Wrong EPLAN P8 property ID - " + id.AsInt.ToString(), MessageLevel.Error).FixMessage();
                                 return;
                             }
                         }
@@ -320,7 +319,7 @@ namespace Eplan.EplAddin.ObteMex.Utils
                             }
                             else
                             {
-                                mls = pv.ToMultiLangString(); ;
+                                mls = pv.ToMultiLangString();
                             }
 
                             foreach (var lang in lELang)
@@ -328,7 +327,7 @@ namespace Eplan.EplAddin.ObteMex.Utils
                                 string newstr = value;
                                 if (!string.IsNullOrEmpty(newstr))
                                 {
-                                    newstr = newstr.Replace((string)"¶", (string)"\n");
+                                    newstr = newstr.Replace("¶", "\n");
                                 }
 
                                 mls.AddString(lang, newstr);
@@ -365,7 +364,7 @@ namespace Eplan.EplAddin.ObteMex.Utils
                             }
                             catch
                             {
-                                new BaseException(string.Format("Wrong EPLAN P8 property value of DateTime format - " + id.AsInt.ToString() + ". Format of DD-MM-YYYY needed.", new object[0]), MessageLevel.Error).FixMessage();
+                                new BaseException("Wrong EPLAN P8 property value of DateTime format - " + id.AsInt.ToString() + ". Format of DD-MM-YYYY needed.", MessageLevel.Error).FixMessage();
                                 props[id] = value;
                             }
                         }
@@ -374,7 +373,7 @@ namespace Eplan.EplAddin.ObteMex.Utils
                             string newstr = value;
                             if (!string.IsNullOrEmpty(newstr))
                             {
-                                newstr = newstr.Replace((string)"¶", (string)"\n");
+                                newstr = newstr.Replace("¶", "\n");
                             }
 
                             props[id] = newstr;
@@ -382,19 +381,19 @@ namespace Eplan.EplAddin.ObteMex.Utils
                     }
                     else
                     {
-                        new BaseException(string.Format("Wrong EPLAN P8 property ID - " + id.AsInt.ToString() + ". Property is readonly.", new object[0]), MessageLevel.Error).FixMessage();
+                        new BaseException("Wrong EPLAN P8 property ID - " + id.AsInt.ToString() + ". Property is readonly.", MessageLevel.Error).FixMessage();
                     }
                 }
                 else
                 {
-                    new BaseException(string.Format("Wrong EPLAN P8 property ID - " + id.AsInt.ToString() + ". Property does not exist.", new object[0]), MessageLevel.Error).FixMessage();
+                    new BaseException("Wrong EPLAN P8 property ID - " + id.AsInt.ToString() + ". Property does not exist.", MessageLevel.Error).FixMessage();
                 }
             }
             catch (Exception ex)
             {
                 // The failure is logged and then rethrown, so callers still have to handle the
                 // exception.
-                new BaseException(string.Format("Wrong EPLAN P8 property ID - " + id?.AsInt.ToString() + ": " + ex.Message, new object[0]), MessageLevel.Error).FixMessage();
+                new BaseException(string.Format("Wrong EPLAN P8 property ID - " + id?.AsInt.ToString() + ": " + ex.Message), MessageLevel.Error).FixMessage();
                 throw;
             }
         }
