@@ -19,7 +19,7 @@ namespace Eplan.EplAddin.ObteMex
         {
             // No services are reset before this call, unlike the other actions.
             AboutLuncher luncher = new AboutLuncher();
-            luncher.LaunchLoginActionGui();
+            luncher.LaunchAboutForm();
             return true;
         }
 

@@ -35,8 +35,8 @@ namespace Eplan.EplAddin.ObteMex.Ribbon
             RemoveRibbon();
 
             RibbonBar oRibbonBar = new RibbonBar();
-            RibbonTab zipQuotation = oRibbonBar.AddTab(_title);
-            RibbonCommandGroup zipQuotationCommands = zipQuotation.AddCommandGroup(_group);
+            RibbonTab ribbonTab = oRibbonBar.AddTab(_title);
+            RibbonCommandGroup commandGroup = ribbonTab.AddCommandGroup(_group);
             foreach(var mItem in _menuData)
             {
                 // A missing or empty icon path falls back to a command without an icon instead of
@@ -44,11 +44,11 @@ namespace Eplan.EplAddin.ObteMex.Ribbon
                 if(!string.IsNullOrEmpty(mItem.PathToIcon) && System.IO.File.Exists(mItem.PathToIcon))
                 {
                     RibbonIcon commandIcon = oRibbonBar.AddIcon(mItem.PathToIcon);
-                    zipQuotationCommands.AddCommand(mItem.MenuItemName, mItem.ActionName, commandIcon);
+                    commandGroup.AddCommand(mItem.MenuItemName, mItem.ActionName, commandIcon);
                 }
                 else
                 {
-                    zipQuotationCommands.AddCommand(mItem.MenuItemName, mItem.ActionName);
+                    commandGroup.AddCommand(mItem.MenuItemName, mItem.ActionName);
                 }
             }
         }
@@ -60,11 +60,11 @@ namespace Eplan.EplAddin.ObteMex.Ribbon
         {
             RibbonBar ribbonBar = new RibbonBar();
             // Tabs are matched by name only, so any tab whose name equals _title is removed.
-            RibbonTab EZTechTab = ribbonBar.Tabs.FirstOrDefault(tabs => tabs.Name.Equals(_title));
+            RibbonTab ribbonTab = ribbonBar.Tabs.FirstOrDefault(tabs => tabs.Name.Equals(_title));
 
-            if (EZTechTab != null)
+            if (ribbonTab != null)
             {
-                var commandGroups = EZTechTab.CommandGroups;
+                var commandGroups = ribbonTab.CommandGroups;
                 if(commandGroups != null)
                 {
                     foreach(var grp in commandGroups)
@@ -77,7 +77,7 @@ namespace Eplan.EplAddin.ObteMex.Ribbon
                         grp.Remove();
                     }
                 }
-                EZTechTab.Remove();
+                ribbonTab.Remove();
             }
         }
     }

@@ -78,7 +78,7 @@ namespace ObteMex.Application.ServiceAccess
             {
                 CustomerNumber = _config.LocalConfig.CustomerNumber,
                 UserId = _config.LocalConfig.User,
-                Password = EncodePass( _config.LocalConfig.Password )
+                Password = DecodePassword( _config.LocalConfig.Password )
             };
         }
         #endregion
@@ -137,7 +137,7 @@ namespace ObteMex.Application.ServiceAccess
             {
                 Account = _config.LocalConfig.User,
                 LoginID = _config.LocalConfig.CustomerNumber,
-                Password = EncodePass( _config.LocalConfig.Password )
+                Password = DecodePassword( _config.LocalConfig.Password )
             };
         }
         #endregion
@@ -146,7 +146,7 @@ namespace ObteMex.Application.ServiceAccess
         /// Decodes the specified Base64 string.
         /// </summary>
         /// <param name="str">The password as a string.</param>
-        private static string EncodePass( string str)
+        private static string DecodePassword( string str)
         {
             // The stored password must be Base64 of UTF-8 text; for example, "YWJj" becomes "abc".
             // Invalid Base64 throws FormatException, and a null value throws
