@@ -462,6 +462,7 @@ namespace ObteMex.Notifier
             {
                 RemoveAppender(appender);
                 appender.Close();
+                AppendersThreshold.Remove(appender);
             }
         }
 
